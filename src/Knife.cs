@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Класс Нож
+/// </summary>
+public class Knife : MeeleeWeapon
+{
+}

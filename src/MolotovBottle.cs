@@ -1,0 +1,28 @@
+using UnityEngine;
+
+[RequireComponent(typeof(Rigidbody))]
+/// <summary>
+/// Класс Холотоф
+/// </summary>
+public class MolotovBottle : MonoBehaviour {
+    public GameObject firePrefab; //  Префаб огня
+    AudioSource audioSource;
+    void Start()
+    {
+        audioSource =GetComponent<AudioSource>();
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+    // При столкновении создается огонь, воспроизводится звук и снаряд уничтожается
+    void OnCollisionEnter(Collision other)
+    {
+        // Fire spawns at the bottle's position on the first contact with any collider.
+        Instantiate(firePrefab, transform.position, new Quaternion());
+        audioSource.Play();
+        // The bottle is destroyed in the same frame as Play, so sound from an AudioSource on this
+        // object is cut off at once.
+        Destroy(gameObject);
+    }
+}

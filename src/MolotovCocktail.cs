@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Класс Коктейль Молотова
+/// </summary>
+public class MolotovCocktail : ThrowingWeapon {
+}

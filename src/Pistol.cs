@@ -1,0 +1,6 @@
+using UnityEngine;
+/// <summary>
+/// Класс Пистолет
+/// </summary>
+public class Pistol : RangedWeapon {
+}

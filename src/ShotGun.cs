@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Класс Дробовик
+/// </summary>
+public class ShotGun : RangedWeapon
+{
+}
