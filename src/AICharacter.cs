@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Собственный ИИ NPC; следование за игроком его отключает
+/// </summary>
+public class AICharacter : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Типы NPC
+/// </summary>
+public class NpcTypes
+{
+    public enum NpcType { footPassangers }
+}
