@@ -10,9 +10,7 @@ public class RocketGun : RangedWeapon
     {
         // Stamina is consumed even when there is no ammo left.
         OnStaminaConsumingMethod();
-        // Checks for exactly zero; if bulletsConsumedPerShot does not divide the ammo evenly, the
-        // count goes negative and firing never stops.
-        if (weaponAmmo == 0) return;
+        if (weaponAmmo < bulletsConsumedPerShot) return;
 
         weaponAmmo -= bulletsConsumedPerShot;
         audioSource.Stop();
