@@ -84,7 +84,7 @@ namespace UnityEngine
     {
         public static Camera main
         {
-            get { return GameObject.all.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c); }
+            get { return GameObject.Active<Camera>().FirstOrDefault(c => c.gameObject.tag == "MainCamera"); }
         }
     }
 

@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return GameObject.Active<T>().FirstOrDefault();
         }
 
         internal virtual void Kill() { destroyed = true; }
@@ -113,6 +113,9 @@ namespace UnityEngine
         {
             foreach (var c in components.ToArray()) c.Send(methodName, args);
         }
+
+        // The components of type T on the objects that are active in the scene.
+        internal static IEnumerable<T> Active<T>() { return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>(); }
 
         public static GameObject Find(string name) { return all.FirstOrDefault(g => g.activeInHierarchy && g.name == name); }
         public static GameObject FindGameObjectWithTag(string tag) { return all.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }

@@ -49,14 +49,12 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        static List<T> Live<T>() { return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList(); }
-
         // The nearest box that the ray enters within maxDistance; one the ray starts in is not entered.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit { distance = maxDistance };
             var dir = direction.normalized;
-            foreach (var c in Live<Collider>())
+            foreach (var c in GameObject.Active<Collider>())
             {
                 Vector3 low = c.transform.position - c.extents, high = c.transform.position + c.extents;
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -87,8 +85,8 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (var body in Live<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
-            var colliders = Live<Collider>();
+            foreach (var body in GameObject.Active<Rigidbody>().ToList()) body.transform.position += body.velocity * Time.deltaTime;
+            var colliders = GameObject.Active<Collider>().ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
