@@ -20,9 +20,7 @@ public class MolotovBottle : MonoBehaviour {
     {
         // Fire spawns at the bottle's position on the first contact with any collider.
         Instantiate(firePrefab, transform.position, new Quaternion());
-        audioSource.Play();
-        // The bottle is destroyed in the same frame as Play, so sound from an AudioSource on this
-        // object is cut off at once.
+        AudioSource.PlayClipAtPoint(audioSource.clip, transform.position);
         Destroy(gameObject);
     }
 }

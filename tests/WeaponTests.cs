@@ -96,6 +96,8 @@ public class WeaponTests : GameTest
         var firePrefab = new GameObject("Fire", typeof(Fire));
         firePrefab.GetComponent<Fire>().lifeTime = 5;
         var bottle = new GameObject("Bottle", typeof(SphereCollider), typeof(AudioSource), typeof(MolotovBottle));
+        var smash = new AudioClip();
+        bottle.GetComponent<AudioSource>().clip = smash;
         bottle.GetComponent<MolotovBottle>().firePrefab = firePrefab;
         Host.MakePrefab(firePrefab);
         Host.MakePrefab(bottle);
@@ -105,11 +107,12 @@ public class WeaponTests : GameTest
         molotov.SingleAttack(10);
         Run(0.1f);
         var thrown = Object.FindObjectOfType<MolotovBottle>();
-        var sound = thrown.GetComponent<AudioSource>();
         Assert.Null(Object.FindObjectOfType<Fire>());
         Run(0.5f);
         Assert.False(thrown);
+        var sound = GameObject.Find("One shot audio").GetComponent<AudioSource>();
         Assert.True(sound.isPlaying);
+        Assert.Equal(smash, sound.clip);
         Assert.Equal(new Vector3(0, 0, 5), Object.FindObjectOfType<Fire>().transform.position);
     }
 

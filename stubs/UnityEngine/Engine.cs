@@ -88,10 +88,23 @@ namespace UnityEngine
         }
     }
 
+    public sealed class AudioClip : Object { }
+
+    // Plays no sound; a source only reports that it plays, until it is stopped, disabled or destroyed.
     public class AudioSource : Behaviour
     {
+        public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
+        void OnDisable() { isPlaying = false; }
+
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            var source = new GameObject("One shot audio", typeof(AudioSource)).GetComponent<AudioSource>();
+            source.transform.position = position;
+            source.clip = clip;
+            source.Play();
+        }
     }
 }
