@@ -21,11 +21,10 @@ public class Fire : MonoBehaviour {
     // Обработака поджога по тригеру
     private void OnTriggerStay(Collider other)
     {
-        // Deals damage every physics step the target stays inside the trigger, so damage is
-        // applied per step rather than per second.
+        // Deals damage per second: each physics step the target stays inside the trigger gets its share.
         if (other.gameObject.GetComponent<IFire>() != null)
         {
-            other.gameObject.GetComponent<IFire>().DealFireDamage(damage);
+            other.gameObject.GetComponent<IFire>().DealFireDamage(damage * Time.deltaTime);
             // Spreads only to targets with zero fire resistance that carry no Fire child yet, so
             // one target never gets more than one attached copy.
             if ((other.gameObject.GetComponent<IFire>().FireResistance==0) &&(other.transform.GetComponentsInChildren<Fire>().Length == 0))
