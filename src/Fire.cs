@@ -31,7 +31,7 @@ public class Fire : MonoBehaviour {
             {
                 // Copies this fire object with its current timer, so the copy burns only for what
                 // remains of lifeTime.
-                GameObject fire = (GameObject) GameObject.Instantiate(this.gameObject, Vector3.zero, new Quaternion());
+                GameObject fire = GameObject.Instantiate(this.gameObject, Vector3.zero, new Quaternion());
                 fire.transform.SetParent(other.gameObject.transform);
                 fire.transform.localPosition = Vector3.zero;
             }

@@ -128,7 +128,7 @@ public class FireQuestHelper : MonoBehaviour
             var markNpc = npc.gameObject.GetComponent<IndicateObjOnMap>();
             if (!markNpc)
             {
-                var indicator = npc.gameObject.AddComponent<IndicateObjOnMap>();
+                npc.gameObject.AddComponent<IndicateObjOnMap>();
                 npc.gameObject.SetActive(true);
             }
         }

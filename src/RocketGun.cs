@@ -25,7 +25,7 @@ public class RocketGun : RangedWeapon
         // no explosion.
         if (Physics.Raycast(start, fireSpot.forward, out hit, range))
         {
-            Transform expl = Instantiate(explosion, hit.point, new Quaternion());
+            Instantiate(explosion, hit.point, new Quaternion());
         }
     }
 }
