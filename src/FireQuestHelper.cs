@@ -90,9 +90,9 @@ public class FireQuestHelper : MonoBehaviour
             {
                 // Disabling first runs the watcher's OnDisable, which unsubscribes it from quest
                 // completion before it is removed with the NPC.
-                IsDieThenQuestFail baseQuest = npc.GetComponent<IsDieThenQuestFail>();
-                baseQuest.enabled = false;
-                Destroy(baseQuest);
+                IsDieThenQuestFail questFail = npc.GetComponent<IsDieThenQuestFail>();
+                questFail.enabled = false;
+                Destroy(questFail);
                 Destroy(npc.gameObject);
                 RemoveNPC(npc);
             }

@@ -32,7 +32,7 @@ public class SideWalkDublicateRemove : MonoBehaviour
     }
 
     [ContextMenu("Show Abstacles")]
-    void RenameDublicate()
+    void ShowDuplicates()
     {
         List<Transform> childTransforms = new List<Transform>();
         // Collects the direct children of every parent listed in parents.

@@ -171,7 +171,7 @@ public class UiTests : GameTest
             pieces.Add(Make(name, new Vector3(x, y, 0), typeof(BoxCollider)).transform);
             pieces[pieces.Count - 1].SetParent(road);
         }
-        tool.SendMessage("RenameDublicate");
+        tool.SendMessage("ShowDuplicates");
         Assert.Equal(1, tool.transform.childCount);
         var sphere = tool.transform.GetChild(0);
         Assert.Equal(pieces[1].position, sphere.position);
