@@ -138,7 +138,7 @@ public class UiTests : GameTest
         Assert.Equal(0, icon.anchoredPosition.y, 3);
 
         var img = mark.GetComponent<Image>();
-        mark.SetColor(new Color(1, 0, 0, 1));
+        mark.SetColor(Color.red);
         mark.migaet = true;
         var alphas = new HashSet<float>();
         for (int i = 0; i < 8; i++)

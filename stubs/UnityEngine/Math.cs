@@ -97,6 +97,9 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
+
+        public static Color green { get { return new Color(0, 1, 0, 1); } }
+        public static Color red { get { return new Color(1, 0, 0, 1); } }
     }
 
     public struct Rect
